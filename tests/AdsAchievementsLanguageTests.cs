@@ -161,6 +161,6 @@ public class AdsAchievementsLanguageTests : AppTest
         Assert.Contains(EVAL + "unityToGameSetLanguage('italian')", Player.Log);
         Player.PressKey(KeyCode.Escape);
         Player.Frame();
-        Assert.Equal("SEI SICURO DI VOLER USCIRE DAL GIOCO?", GameObject.Find("ConfirmPanel").GetComponent<CConfirmPanel>().transform.Find("general_panel").Find("text_expl").Find("Text").GetComponent<UnityEngine.UI.Text>().text);
+        Assert.Equal("SEI SICURO DI VOLER USCIRE DAL GIOCO?", panelText("text_expl"));
     }
 }

@@ -54,6 +54,11 @@ public abstract class AppTest : IDisposable
         return GameObject.Find(szName).transform.localPosition;
     }
 
+    protected static string panelText(string szPart)
+    {
+        return GameObject.Find("ConfirmPanel").transform.Find("general_panel").Find(szPart).Find("Text").GetComponent<UnityEngine.UI.Text>().text;
+    }
+
     public void Dispose()
     {
         Directory.Delete(_szData, true);

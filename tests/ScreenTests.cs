@@ -1,16 +1,10 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 public class ScreenTests : AppTest
 {
-    private static string panelText(string szPart)
-    {
-        return GameObject.Find("ConfirmPanel").transform.Find("general_panel").Find(szPart).Find("Text").GetComponent<Text>().text;
-    }
-
     [Fact]
     public void HomeGoesBackToTheGameListInPortrait()
     {

@@ -69,8 +69,6 @@ namespace UnityEngine
 
         public Transform transform { get { return (Transform)_aComponents[0]; } }
 
-        public bool activeSelf { get { return _bActive; } }
-
         public bool activeInHierarchy
         {
             get { return _bActive && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
@@ -342,7 +340,7 @@ namespace UnityEngine
             }
             catch (Exception e)
             {
-                Debug.Log(e.ToString());
+                logException(e);
             }
             if (!bGoesOn)
             {
@@ -394,9 +392,14 @@ namespace UnityEngine
             }
             catch (TargetInvocationException e)
             {
-                Debug.Log(e.InnerException.ToString());
+                logException(e.InnerException);
                 return null;
             }
+        }
+
+        private static void logException(Exception e)
+        {
+            Debug.Log(e.GetType().FullName + ": " + e.Message + " " + e.StackTrace.Split('\n')[0].Trim());
         }
 
         /// <summary>
