@@ -138,7 +138,7 @@ public class ScreenTests : AppTest
         Player.Click("button");
         Assert.Equal(3, aCalls.Count);
         oGfx.enable(true);
-        Assert.Equal("Sprites/Default", oButton.GetComponent<SpriteRenderer>().material.shader.name);
+        Assert.Equal("Sprites/Default", oButton.GetComponent<SpriteRenderer>().material.name);
         Assert.True(oButton.GetComponent<BoxCollider2D>().enabled);
 
         oGfx.changeSprite("sprites/but_pause");

@@ -218,6 +218,9 @@ namespace UnityEngine
             Social.s_aAchievements.Clear();
         }
 
+        /// <summary>
+        /// A phone of that size and density, held in portrait.
+        /// </summary>
         public static void SetScreen(int iWidth, int iHeight, float fDpi)
         {
             Screen.s_iWidth = iWidth;

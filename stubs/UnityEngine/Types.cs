@@ -107,11 +107,8 @@ namespace UnityEngine
 
         public Material(Shader oShader)
         {
-            shader = oShader;
             name = oShader.name;
         }
-
-        public Shader shader { get; set; }
     }
 
     public class Font : Object
