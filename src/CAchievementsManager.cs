@@ -100,8 +100,7 @@ public class CAchievementsManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// LoadAchievements answers through a callback, so the three flags are read below only after
-    /// any synchronous run of that callback.
+    /// LoadAchievements answers through a callback, so the three flags are read in it.
     /// </summary>
     private void _checkMasterAchievement() {
        bool bBeginner = false, bIntermediate = false, bAdvanced = false;
@@ -122,11 +121,11 @@ public class CAchievementsManager : MonoBehaviour {
               }
             }
          } 
-       });
 
         if(bBeginner && bIntermediate && bAdvanced){
           Social.ReportProgress(GPGSIds.achievement_maestro_nell_arte_del_codice, 100, success => { });
         }
+       });
     }
 
     /// <summary>

@@ -100,7 +100,7 @@ public class CAdMob : IAdsProvider {
            } else {
              fBannerHeight = ctl_utils.DpToPixel(32);
            }
-         float fDiff = fBannerHeight / Screen.width;
+         float fDiff = fBannerHeight / Screen.height;
          fBannerHeight = 10.8f*fDiff;
          }   else {
               if(ctl_utils.DeviceDiagonalSizeInInches() > 6.5){

@@ -64,13 +64,14 @@ public class CAndroidGUIController : MonoBehaviour {
 
         void Update(){
            if(Input.GetKeyDown(KeyCode.Escape)){
-                _setPanel();
-                // In other states a panel may still be created but gets no buttons wired.
+                // In other states no panel is created.
                 switch(CMain.s_oMain.getState()){
                     case STATE_GAME_LIST: 
+                    _setPanel();
                     _setExit();
                     break;
                     case STATE_GAME_MENU:
+                      _setPanel();
                       _setBack();
                      break;
                 }

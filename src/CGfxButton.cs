@@ -54,6 +54,7 @@ public class CGfxButton : MonoBehaviour
 
     public void enable(bool bVal)            
     {
+        Destroy(this.gameObject.GetComponent<SpriteRenderer>().material);
         if (bVal)
         {
             // Enabled means a fresh default sprite material. Disabled means a copy of the
@@ -148,7 +149,7 @@ public class CGfxButton : MonoBehaviour
         {
             if (_bScale)
             {
-                this.gameObject.transform.localScale = (Vector2) new Vector2(_iScale.x*0.9f, _iScale.x*0.9f);
+                this.gameObject.transform.localScale = new Vector3(_iScale.x*0.9f, _iScale.y*0.9f, _iScale.z);
             }
 
             if (_aCbCompleted[0] != null)

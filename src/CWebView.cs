@@ -50,8 +50,6 @@ public class CWebView : MonoBehaviour
         Debug.Log("FIND ALL FILE");
         string[] tmp = BetterStreamingAssets.GetFiles("/", "*.*", SearchOption.AllDirectories);
         List<string> exts = new List<string>(tmp);
-        // The first listed entry is skipped. An empty listing makes RemoveAt throw.
-        exts.RemoveAt(0);
 
         foreach (string ext in exts)
         {
@@ -66,6 +64,7 @@ public class CWebView : MonoBehaviour
                 var www = new WWW(src);
                 yield return www;
                 result = www.bytes;
+                www.Dispose();
             }
             else
             {
@@ -84,9 +83,10 @@ public class CWebView : MonoBehaviour
         string indexdst = System.IO.Path.Combine(Application.persistentDataPath, "index.html");
 
         Debug.Log("ENTRO QUI");
-        var indexwww = new WWW(indexsrc);
+        var indexwww = new WWW(indexsrc.Contains("://") ? indexsrc : "file://" + indexsrc);
         yield return indexwww;
         byte[] indexresult = indexwww.bytes;
+        indexwww.Dispose();
 
         System.IO.FileInfo indexfile = new System.IO.FileInfo(indexdst);
         indexfile.Directory.Create();

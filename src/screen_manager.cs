@@ -50,8 +50,8 @@ public static class screen_manager {
 
     /// <summary>
     /// The banner's height in scene units for that orientation, by the rule of
-    /// CAdMob.calculateBannerHeight: its pixels over the screen's longer side, times 19.2 in
-    /// portrait and 10.8 in landscape.
+    /// CAdMob.calculateBannerHeight: its pixels over the screen's longer side times 19.2 in
+    /// portrait, over the shorter side times 10.8 in landscape.
     /// </summary>
     public static float getBannerHeightGame(ScreenOrientation eOrientation) {
         bool bPortrait = eOrientation == ScreenOrientation.Portrait;
@@ -61,7 +61,7 @@ public static class screen_manager {
         } else {
             fBannerHeight = ctl_utils.DpToPixel(bPortrait ? 50 : 32);
         }
-        return (bPortrait ? 19.2f : 10.8f) * fBannerHeight / Math.Max(Screen.width, Screen.height);
+        return bPortrait ? 19.2f * fBannerHeight / Math.Max(Screen.width, Screen.height) : 10.8f * fBannerHeight / Math.Min(Screen.width, Screen.height);
     }
 
     /// <summary>
@@ -70,7 +70,7 @@ public static class screen_manager {
     public static void sizeHandler() {
         int iBottom = 0;
         if (CAdsManager.s_oAdsManager.isBannerVisible() && CAdsManager.s_oAdsManager.getBannerPos() == AdsBannerPosition.Bottom) {
-            float fUnitsToPixels = Math.Max(Screen.width, Screen.height) / (CMain.s_bOrientationPortrait ? 19.2f : 10.8f);
+            float fUnitsToPixels = CMain.s_bOrientationPortrait ? Math.Max(Screen.width, Screen.height) / 19.2f : Math.Min(Screen.width, Screen.height) / 10.8f;
             iBottom = (int)Math.Round(CAdsManager.s_oAdsManager.getBannerHeight() * fUnitsToPixels);
         }
         CWebView.s_oWebViewObject.SetMargins(0, 0, 0, iBottom);

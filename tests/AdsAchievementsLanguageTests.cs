@@ -99,8 +99,8 @@ public class AdsAchievementsLanguageTests : AppTest
         Assert.Equal(19.2 * 131.25 / 1920, CAdsManager.s_oAdsManager.getBannerHeight(), 4);
         Assert.Equal(oAds.calculateBannerHeight(), CAdsManager.s_oAdsManager.getBannerHeight(), 4);
         initGame("landscape");
+        Assert.Equal(10.8 * 84 / 1080, oAds.calculateBannerHeight(), 4);
         Assert.Equal(oAds.calculateBannerHeight(), CAdsManager.s_oAdsManager.getBannerHeight(), 4);
-        Assert.NotEqual(19.2 * 131.25 / 1920, CAdsManager.s_oAdsManager.getBannerHeight(), 4);
     }
 
     [Fact]
@@ -116,6 +116,7 @@ public class AdsAchievementsLanguageTests : AppTest
         Assert.Equal("Social.ReportProgress: " + GPGSIds.achievement_primo_passo + " 100", Player.Log.Last());
         oAchievements.checkAchievements(GPGSIds.achievement_velocista_del_codice, false, false, false, 0, 600000f);
         oAchievements.checkAchievements(GPGSIds.achievement_maestro_nell_arte_del_codice);
+        Player.Frame();
         Assert.Equal(1, Player.Log.Count(l => l.StartsWith("Social.ReportProgress")));
         oAchievements.checkAchievements(GPGSIds.achievement_velocista_del_codice, false, false, false, 0, 599999f);
         Assert.Equal("Social.ReportProgress: " + GPGSIds.achievement_velocista_del_codice + " 100", Player.Log.Last());
@@ -125,7 +126,8 @@ public class AdsAchievementsLanguageTests : AppTest
             Social.ReportProgress(szID, 100, b => { });
         }
         oAchievements.checkAchievements(GPGSIds.achievement_maestro_nell_arte_del_codice);
-        Assert.Equal("Social.ReportProgress: " + GPGSIds.achievement_maestro_nell_arte_del_codice + " 100", Player.Log.Last());
+        Player.Frame();
+        Assert.Contains("Social.ReportProgress: " + GPGSIds.achievement_maestro_nell_arte_del_codice + " 100", Player.Log);
         oAchievements.showAchievements();
         Assert.StartsWith("Social.ShowAchievementsUI: " + GPGSIds.achievement_primo_passo + " 100", Player.Log.Last());
     }

@@ -25,10 +25,10 @@ public abstract class AppTest : IDisposable
         return szPath;
     }
 
-    protected void start()
+    protected void start(string szStreamingAssets = null)
     {
         string szSrc = Path.Combine(Path.GetDirectoryName(sourceFile()), "..", "src");
-        Player.Reset(Path.Combine(szSrc, "Resources"), Path.Combine(szSrc, "StreamingAssets"), _szData);
+        Player.Reset(Path.Combine(szSrc, "Resources"), szStreamingAssets ?? Path.Combine(szSrc, "StreamingAssets"), _szData);
         new GameObject("Main").AddComponent<CMain>();
         Player.Run(0.1f);
     }

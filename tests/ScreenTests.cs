@@ -86,6 +86,11 @@ public class ScreenTests : AppTest
         Assert.Equal(1, CMain.s_oMain.getState());
         Assert.Equal("WebViewObject.SetVisibility: True", Player.Log.Last(l => l.Contains("SetVisibility")));
         Assert.Contains("WebViewObject.LoadURL: http://games.example/android-games/", Player.Log);
+
+        CMain.s_oMain.changeState(2);
+        Player.PressKey(KeyCode.Escape);
+        Player.Frame();
+        Assert.Null(GameObject.Find("ConfirmPanel"));
     }
 
     [Fact]

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (it can't run here): the screen, the application, input, time,
-// logging, local files read as WWW, and Resources loaded from the folder the host names.
+// logging, file:// addresses read as WWW, and Resources loaded from the folder the host names.
 using System;
 using System.Buffers.Binary;
 using System.Collections.Generic;
@@ -130,14 +130,20 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Reads a local path or a file:// address at once.
+    /// Reads a file:// address at once. An address without a scheme fails, as on the engine, and
+    /// gives no bytes.
     /// </summary>
-    public class WWW
+    public class WWW : IDisposable
     {
         public WWW(string szUrl)
         {
             Debug.Log("WWW: " + szUrl);
-            bytes = File.ReadAllBytes(szUrl.StartsWith("file://") ? new Uri(szUrl).LocalPath : szUrl);
+            bytes = szUrl.StartsWith("file://") ? File.ReadAllBytes(new Uri(szUrl).LocalPath) : new byte[0];
+        }
+
+        public void Dispose()
+        {
+            Debug.Log("WWW.Dispose");
         }
 
         public byte[] bytes { get; private set; }

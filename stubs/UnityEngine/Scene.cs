@@ -189,6 +189,7 @@ namespace UnityEngine
         internal static List<Object> s_aDestroyQueue = new List<Object>();
         internal static List<Component> s_aAwakeLater;
         private static List<KeyValuePair<Component, IEnumerator>> s_aCoroutines = new List<KeyValuePair<Component, IEnumerator>>();
+        internal static List<Action> s_aAnswers = new List<Action>();
         private static Dictionary<string, MethodInfo> s_aMethods = new Dictionary<string, MethodInfo>();
         private static GameObject s_oPointer;
         private static GameObject s_oHovered;
@@ -207,6 +208,7 @@ namespace UnityEngine
             s_aComponents.Clear();
             s_aDestroyQueue.Clear();
             s_aCoroutines.Clear();
+            s_aAnswers.Clear();
             s_oPointer = s_oHovered = null;
             Log.Clear();
             HasQuit = false;
@@ -286,6 +288,12 @@ namespace UnityEngine
                         step(s_aCoroutines.Count - 1);
                     }
                 }
+            }
+
+            foreach (Action cbAnswer in s_aAnswers.ToArray())
+            {
+                s_aAnswers.Remove(cbAnswer);
+                cbAnswer();
             }
 
             BoxCollider2D oCollider = s_oPointer ? s_oPointer.GetComponent<BoxCollider2D>() : null;

@@ -133,7 +133,7 @@ namespace UnityEngine
     {
         public Sprite sprite;
         public Color color = new Color(1, 1, 1, 1);
-        public Material material;
+        public Material material = new Material(Shader.Find("Sprites/Default"));
 
         /// <summary>
         /// The sprite's size times the object's scale.
@@ -176,9 +176,12 @@ namespace UnityEngine
             cbCompleted(true);
         }
 
+        /// <summary>
+        /// Answers on the next frame, as the Play Games platform behind it does over the network.
+        /// </summary>
         public static void LoadAchievements(Action<IAchievement[]> cbCompleted)
         {
-            cbCompleted(s_aAchievements.Values.ToArray());
+            Player.s_aAnswers.Add(() => cbCompleted(s_aAchievements.Values.ToArray()));
         }
 
         public static void ShowAchievementsUI()

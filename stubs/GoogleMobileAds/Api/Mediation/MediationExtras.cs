@@ -10,6 +10,7 @@ namespace GoogleMobileAds.Api.Mediation
     {
         protected MediationExtras()
         {
+            Extras = new Dictionary<string, string>();
         }
 
         /// <summary>
