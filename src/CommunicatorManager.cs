@@ -108,38 +108,38 @@ public static class communicatorManager
                 restartMatchLevel = restartMatchLevel.Substring(1, restartMatchLevel.Length - 2);
                 Debug.Log("restart_match:");
                 break;
-            #region INTERFECE_BUTTONS
+            #region INTERFACE_BUTTONS
             // Each show/hide pair targets one named button in CInterface.
             case "show_exit_but":
-                CInterface.s_oInterface.insertButton("but_exit");
+                CInterface.s_oInterface.insertButton(CInterface.BUT_EXIT);
                 break;
             case "hide_exit_but":
-                CInterface.s_oInterface.hideButton("but_exit");
+                CInterface.s_oInterface.hideButton(CInterface.BUT_EXIT);
                 break;
             case "show_help_but":
-                CInterface.s_oInterface.insertButton("but_help_icon");
+                CInterface.s_oInterface.insertButton(CInterface.BUT_HELP);
                 break;
             case "hide_help_but":
-                CInterface.s_oInterface.hideButton("but_help_icon");
+                CInterface.s_oInterface.hideButton(CInterface.BUT_HELP);
                 break;
             case "show_restart_but":
-                CInterface.s_oInterface.insertButton("but_restart");
+                CInterface.s_oInterface.insertButton(CInterface.BUT_RESTART);
                 break;
             case "hide_restart_but":
-                CInterface.s_oInterface.hideButton("but_restart");
+                CInterface.s_oInterface.hideButton(CInterface.BUT_RESTART);
                 break;
             case "show_config_but":
-                CInterface.s_oInterface.insertButton("but_config");
+                CInterface.s_oInterface.insertButton(CInterface.BUT_GAMECONFIG);
                 break;
             case "hide_config_but":
-                CInterface.s_oInterface.hideButton("but_config");
+                CInterface.s_oInterface.hideButton(CInterface.BUT_GAMECONFIG);
                 break;
 
             case "show_pause_but":
-                CInterface.s_oInterface.insertButton("but_pause");
+                CInterface.s_oInterface.insertButton(CInterface.BUT_PAUSE);
                 break;
             case "hide_pause_but":
-                CInterface.s_oInterface.hideButton("but_pause");
+                CInterface.s_oInterface.hideButton(CInterface.BUT_PAUSE);
                 break;
             #endregion
 
