@@ -75,8 +75,8 @@ public class CConfirmPanel : MonoBehaviour {
      
    }
 
-   private void _fadeUpdate(float iValue) {
-    _oBlackScreen.GetComponent<SpriteRenderer>().color = new Color(1,1,1,iValue);
+   private void _fadeUpdate(float fValue) {
+    _oBlackScreen.GetComponent<SpriteRenderer>().color = new Color(1,1,1,fValue);
    }
    
    private void _onNegate(params object[] aParam) {

@@ -21,11 +21,11 @@ public class CGfxButton : MonoBehaviour
     public bool _bState = true;
     
     [HideInInspector]
-    private Vector3 _iScale;
+    private Vector3 _vScale;
     [HideInInspector]
     private bool _bAnimPulse;
     [HideInInspector]
-    private float _iTimeElaps;
+    private float _fTimeElaps;
 
     public UnityEngine.Sprite _oButState0;
     public UnityEngine.Sprite _oButState1;
@@ -40,11 +40,11 @@ public class CGfxButton : MonoBehaviour
         _bScale = true;
         _bState = true;
         _bAnimPulse = false;
-        _iTimeElaps = 0;
+        _fTimeElaps = 0;
         // The rest scale is captured once, here. Every tween and every press/release returns to
         // this value, so a later change to localScale by other code is overwritten on the next
         // click or pulse.
-        _iScale = new Vector3(this.transform.localScale.x, this.transform.localScale.y, this.transform.localScale.z);
+        _vScale = new Vector3(this.transform.localScale.x, this.transform.localScale.y, this.transform.localScale.z);
     }
 
     public void enableScale(bool bVal)
@@ -106,11 +106,11 @@ public class CGfxButton : MonoBehaviour
     /// </summary>
     public void pulseAnimation() {
 	    iTween.ScaleTo(this.gameObject, iTween.Hash(
-            "scale", new Vector3(_iScale.x*0.9f, _iScale.y*0.9f, _iScale.z*0.9f), 
+            "scale", new Vector3(_vScale.x*0.9f, _vScale.y*0.9f, _vScale.z*0.9f), 
 		    "time", 0.85f,
             "easetype", "easeOutQuad"));
 
-	    iTween.ScaleTo(this.gameObject, iTween.Hash("scale", _iScale, 
+	    iTween.ScaleTo(this.gameObject, iTween.Hash("scale", _vScale, 
             "delay", 0.85f, 
             "time", 0.65f,
 		    "easetype", "easeOutQuad",
@@ -133,10 +133,10 @@ public class CGfxButton : MonoBehaviour
 	/// starting at 0.6 s. It lasts 1.2 s and forces z to 1.
 	/// </summary>
 	public void _pulse() {
-		iTween.ScaleTo(this.gameObject, iTween.Hash("scale", new Vector3(_iScale.x+0.1f, _iScale.y+0.1f,1), "time", 0.2f));
-		iTween.ScaleTo(this.gameObject, iTween.Hash("scale", new Vector3(_iScale.x+0.05f, _iScale.y+0.05f,1), "time", 0.2f, "delay", 0.2f));
-		iTween.ScaleTo(this.gameObject, iTween.Hash("scale", new Vector3(_iScale.x+0.15f, _iScale.y+0.15f,1), "time", 0.2f, "delay", 0.4f));
-		iTween.ScaleTo(this.gameObject, iTween.Hash("scale", new Vector3(_iScale.x, _iScale.y,1), "time", 0.6f, "delay", 0.6f,"easetype", "easeInCubic"));
+		iTween.ScaleTo(this.gameObject, iTween.Hash("scale", new Vector3(_vScale.x+0.1f, _vScale.y+0.1f,1), "time", 0.2f));
+		iTween.ScaleTo(this.gameObject, iTween.Hash("scale", new Vector3(_vScale.x+0.05f, _vScale.y+0.05f,1), "time", 0.2f, "delay", 0.2f));
+		iTween.ScaleTo(this.gameObject, iTween.Hash("scale", new Vector3(_vScale.x+0.15f, _vScale.y+0.15f,1), "time", 0.2f, "delay", 0.4f));
+		iTween.ScaleTo(this.gameObject, iTween.Hash("scale", new Vector3(_vScale.x, _vScale.y,1), "time", 0.6f, "delay", 0.6f,"easetype", "easeInCubic"));
 	}
 
     /// <summary>
@@ -149,7 +149,7 @@ public class CGfxButton : MonoBehaviour
         {
             if (_bScale)
             {
-                this.gameObject.transform.localScale = new Vector3(_iScale.x*0.9f, _iScale.y*0.9f, _iScale.z);
+                this.gameObject.transform.localScale = new Vector3(_vScale.x*0.9f, _vScale.y*0.9f, _vScale.z);
             }
 
             if (_aCbCompleted[0] != null)
@@ -164,7 +164,7 @@ public class CGfxButton : MonoBehaviour
         {
             if (_bScale)
             {
-                this.gameObject.transform.localScale = _iScale;
+                this.gameObject.transform.localScale = _vScale;
             }
 
             if (_aCbCompleted[1] != null)
@@ -177,7 +177,7 @@ public class CGfxButton : MonoBehaviour
     void OnMouseExit()
     {
         // The scale is restored here even when _bScale is false.
-        this.gameObject.transform.localScale = _iScale;
+        this.gameObject.transform.localScale = _vScale;
         if (_aCbCompleted[3] != null)
         {
             _aCbCompleted[3](_aParam);
@@ -191,10 +191,10 @@ public class CGfxButton : MonoBehaviour
             // Time is counted in milliseconds, with a bump every time it passes 3000. At 60 fps
             // that is about 181 frames. stopPulse does not reset the counter, so setPulse resumes
             // from where it stopped.
-            _iTimeElaps += Time.deltaTime*1000;
-            if (_iTimeElaps > 3000)
+            _fTimeElaps += Time.deltaTime*1000;
+            if (_fTimeElaps > 3000)
             {
-                _iTimeElaps = 0;
+                _fTimeElaps = 0;
                 _pulse();
             }
         }

@@ -9,7 +9,7 @@ public static class communicatorManager
     /// <summary>
     /// Set on game_init to the game name with its surrounding quotes removed.
     /// </summary>
-    public static string _szCurGameName;
+    public static string s_szCurGameName;
 
     private static System.Collections.Generic.Dictionary<string, int> s_dictCounters;
 
@@ -31,10 +31,10 @@ public static class communicatorManager
             case "game_init":
                 Debug.Log("game_init");
                 string orientation = jsonObject.GetField("params").GetField("orientation").ToString();
-                _szCurGameName = jsonObject.GetField("params").GetField("gamename").ToString();
+                s_szCurGameName = jsonObject.GetField("params").GetField("gamename").ToString();
                 orientation = orientation.Substring(1, orientation.Length - 2);
-                _szCurGameName = _szCurGameName.Substring(1, _szCurGameName.Length - 2);
-                Debug.Log(orientation + " " + _szCurGameName);
+                s_szCurGameName = s_szCurGameName.Substring(1, s_szCurGameName.Length - 2);
+                Debug.Log(orientation + " " + s_szCurGameName);
                 CWebView.s_oWebViewObject.EvaluateJS("unityToGameStartPreloader()");
                 // Any value other than "portrait" gives landscape.
                 if (orientation == "portrait")
@@ -95,8 +95,8 @@ public static class communicatorManager
                 Debug.Log("end_session");
                 break;
             case "start_match":
-                string nLevel = jsonObject.GetField("level").ToString();
-                nLevel = nLevel.Substring(1, nLevel.Length - 2);
+                string startMatchLevel = jsonObject.GetField("level").ToString();
+                startMatchLevel = startMatchLevel.Substring(1, startMatchLevel.Length - 2);
                 break;
             case "end_match":
                 string endMatchLevel = jsonObject.GetField("level").ToString();

@@ -8,7 +8,7 @@ using UnityEngine;
 public static class gameStateManager {
 
     private static string _getPath(string szKey) {
-        return Path.Combine(Application.persistentDataPath, "savedata", communicatorManager._szCurGameName, szKey);
+        return Path.Combine(Application.persistentDataPath, "savedata", communicatorManager.s_szCurGameName, szKey);
     }
 
     public static void saveGame(string szKey, string szData, Action<string> cbCompleted) {

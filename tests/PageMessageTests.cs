@@ -14,7 +14,7 @@ public class PageMessageTests : AppTest
         post("{\"action\":\"game_init\",\"params\":{\"orientation\":\"landscape\",\"gamename\":\"g2\"}}");
         Assert.Contains(EVAL + "unityToGameStartPreloader()", Player.Log);
         Assert.Equal(3, CMain.s_oMain.getState());
-        Assert.Equal("g2", communicatorManager._szCurGameName);
+        Assert.Equal("g2", communicatorManager.s_szCurGameName);
         Assert.Equal(8.6, position("Home").y, 3);
         Player.Frame();
         Assert.Equal(-8.6, position("Home").x, 3);
