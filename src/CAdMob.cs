@@ -116,14 +116,12 @@ public class CAdMob : IAdsProvider {
     
    
         public void RequestBanner() {
-                string adUnitId = _szBannerID;
-
                 //We Put Banner bottom never change this
 
                 _oBannerPosition = AdPosition.Bottom;
                // Each request builds a new BannerView, so hideBanner() must destroy the old one
                // first or it stays alive.
-               _oBannerView = new BannerView(adUnitId, AdSize.SmartBanner, _oBannerPosition);
+               _oBannerView = new BannerView(_szBannerID, AdSize.SmartBanner, _oBannerPosition);
 
                 // Load a banner ad.
                 AdRequest request = new AdRequest.Builder()
@@ -175,9 +173,8 @@ public class CAdMob : IAdsProvider {
     }
 
         public void RequestInterstitial() {
-                string adUnitId = _szInterstitialID;
                 // Create an interstitial.
-                _oInterstitial = new InterstitialAd(adUnitId);
+                _oInterstitial = new InterstitialAd(_szInterstitialID);
                 AdRequest request = new AdRequest.Builder()
                                         .AddTestDevice("SIMULATOR")
                                         .AddTestDevice("32AE33F5CDFBD5004F8A4B6AB0733F27")

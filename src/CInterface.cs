@@ -269,9 +269,7 @@ public class CInterface : MonoBehaviour {
         _aDynamicBut[szSprite].GetComponent<SpriteRenderer>().sprite = Resources.Load("sprites/"+szSprite, typeof(Sprite)) as Sprite;
         
         _aDynamicBut[szSprite].AddComponent<BoxCollider2D>();
-        SpriteRenderer spriterenderer = _aDynamicBut[szSprite].GetComponent<SpriteRenderer>();
-        UnityEngine.Vector2 size = spriterenderer.bounds.size;
-        _aDynamicBut[szSprite].GetComponent<BoxCollider2D>().size = (Vector2) size;
+        _aDynamicBut[szSprite].GetComponent<BoxCollider2D>().size = _aDynamicBut[szSprite].GetComponent<SpriteRenderer>().bounds.size;
 
         _aDynamicBut[szSprite].transform.localPosition = vDynButStartPos;
         

@@ -47,9 +47,6 @@ public static class CLang
 		string szCurLang = s_aLanguages[0];	
 		for (int i = 0; i < s_aLanguages.Length; i++)
 		{		
-			string szLangTest = s_aLanguages[i];
-			
-			szLangTest = szLangTest.ToLower();
 			if (szLang == s_aLanguages[i])
 			{
 				szCurLang = szLang;

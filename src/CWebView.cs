@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System.Collections.Generic;
 using System.IO;
 
 /// <summary>
@@ -48,13 +47,10 @@ public class CWebView : MonoBehaviour
         BetterStreamingAssets.Initialize();
 
         Debug.Log("FIND ALL FILE");
-        string[] tmp = BetterStreamingAssets.GetFiles("/", "*.*", SearchOption.AllDirectories);
-        List<string> exts = new List<string>(tmp);
-
-        foreach (string ext in exts)
+        foreach (string asset in BetterStreamingAssets.GetFiles("/", "*.*", SearchOption.AllDirectories))
         {
-            string src = System.IO.Path.Combine(Application.streamingAssetsPath, ext);
-            string dst = System.IO.Path.Combine(Application.persistentDataPath, ext);
+            string src = System.IO.Path.Combine(Application.streamingAssetsPath, asset);
+            string dst = System.IO.Path.Combine(Application.persistentDataPath, asset);
 
             byte[] result = null;
             // On Android the streaming assets sit inside the APK behind a URL, so

@@ -74,7 +74,7 @@ public static class communicatorManager
                 string data = gameStateManager.loadGame(key, null);
                 // data and callback are spliced in as bare script text. Whatever loadGame returns
                 // must already be a valid JS expression.
-                CWebView.s_oWebViewObject.EvaluateJS("unityToGameReceiveSaveData(" + data + "," + callback.ToString() + ")");
+                CWebView.s_oWebViewObject.EvaluateJS("unityToGameReceiveSaveData(" + data + "," + callback + ")");
                 break;
             case "set_save_data":
                 string szKey = jsonObject.GetField("key").ToString();
